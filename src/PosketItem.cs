@@ -1,0 +1,6 @@
+/// <summary>
+/// An item of a ScrolledPocket's list.
+/// </summary>
+public class PosketItem
+{
+}

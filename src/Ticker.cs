@@ -1,0 +1,6 @@
+/// <summary>
+/// A counter of LevelEndWindow's tally.
+/// </summary>
+public class Ticker
+{
+}
