@@ -32,10 +32,9 @@ public class Chapter
 	
 	public void Save(XmlWriter wr)
 	{
-		// The element name written here is "Capter" and ActionString is not written; a reader
-		// looking for "Chapter" will not find what this writes.
-		wr.WriteStartElement("Capter");
+		wr.WriteStartElement("Chapter");
 			wr.WriteAttributeString("Name", Name);
+			wr.WriteAttributeString("Action", ActionString);
 			
 			foreach(Level level in Levels)
 			{
