@@ -147,12 +147,11 @@ public class Profile
     }
 
     /// <summary>
-    /// Writes one self-closing Profile element by hand; values are not XML-escaped, so a quote or
-    /// angle bracket in Name breaks the file.
+    /// Writes one self-closing Profile element by hand; Name, the only free text, is XML-escaped.
     /// </summary>
     public void Save(StreamWriter writer)
     {
-        writer.Write("	<Profile " + "Name=\"" + Name + "\" "
+        writer.Write("	<Profile " + "Name=\"" + System.Security.SecurityElement.Escape(Name) + "\" "
                           + "Current=\"" + Current.ToString() + "\" "
                           + "SoundVolume=\"" + SoundVolume.ToString() + "\" "
                           + "MusicVolume=\"" + MusicVolume.ToString() + "\" "

@@ -81,4 +81,17 @@ public class ProfilesTests : GameTest
         Assert.False(anna.Current);
         Assert.False(carl.Current);
     }
+
+    [Fact]
+    public void ANameWithAmpersandQuotesAndBracketsIsReadBackExactly()
+    {
+        GameRoot.Profiles.CreateProfile("Anna", false);
+        GameRoot.Profiles.CreateProfile("Tom&Jerry \"T\" <1>", true);
+        GameRoot.Profiles.Save();
+
+        GameRoot.Profiles.Load();
+
+        Assert.Equal(2, GameRoot.Profiles.Items.Count);
+        Assert.Equal("Tom&Jerry \"T\" <1>", GameRoot.Profiles.Current.Name);
+    }
 }
