@@ -72,9 +72,8 @@ public class ChangeListener : MonoBehaviour
 
     public void Show(float seconds)
     {
-        if (!Visible)
-            mAlpha = 0f;
         Visible = true;
+        mAlpha = seconds > 0f ? 0f : 1f;
         Fade(1f, seconds);
     }
 

@@ -19,7 +19,7 @@ public class Window : DynamicScene
 
     /// <summary>
     /// Parses node, or where it is null the XML Resources scene; false when that is missing or
-    /// malformed. The window starts hidden, until Show.
+    /// malformed.
     /// </summary>
     public bool Initialize(DynamicScene callScene, XmlNode node, string scene, CrossSceneEffect effect, bool modal)
     {
@@ -57,7 +57,6 @@ public class Window : DynamicScene
             mDark.Scale = new Vector3(Screen.width, Screen.height, 1f);
             mDark.Depth = 1f;
         }
-        Hide(0f);
         return true;
     }
 
