@@ -1,9 +1,11 @@
 using UnityEngine;
+using System;
 using System.Xml;
 
 /// <summary>
 /// A button of a DynamicScene: its texture and caption. A click released over it calls OnPress,
 /// the Return key released calls OnKeyENTER, while it, and its scene, are Visible and Enabled.
+/// A click also carries out its Action, where it has one, through its scene's ActionProcessing.
 /// </summary>
 public class Button : ChangeListener
 {
@@ -18,10 +20,11 @@ public class Button : ChangeListener
     DynamicScene mScene = null;
     Sprite mSprite = null;
     TextLabel mCaption = null;
+    string mAction = String.Empty;
 
     /// <summary>
     /// A child of scene from a Button element: Name, Atlas, Texture, Position and Text, the id of
-    /// its caption.
+    /// its caption, and an optional Action.
     /// </summary>
     public static Button Create(DynamicScene scene, XmlNode node)
     {
@@ -29,6 +32,8 @@ public class Button : ChangeListener
         go.transform.parent = scene.transform;
         Button button = go.AddComponent<Button>();
         button.mScene = scene;
+        if (node.Attributes["Action"] != null)
+            button.mAction = Tools.GetAttributeString(node, "Action");
         button.Position = Tools.GetAttributeVector3(node, "Position");
         button.mSprite = Sprite.Create(go, Tools.GetAttributeString(node, "Atlas"), Tools.GetAttributeString(node, "Texture"));
         button.mCaption = TextLabel.Create(go, "default", button.TextColorTrue);
@@ -62,8 +67,13 @@ public class Button : ChangeListener
 
         if (!Visible || !Enabled || !mScene.Visible || !mScene.Enabled)
             return;
-        if (over && Input.GetMouseButtonUp(0) && OnPress != null)
-            OnPress();
+        if (over && Input.GetMouseButtonUp(0) && (OnPress != null || mAction != String.Empty))
+        {
+            if (OnPress != null)
+                OnPress();
+            if (mAction != String.Empty)
+                mScene.ActionProcessing(mAction);
+        }
         else if (Input.GetKeyUp(KeyCode.Return) && OnKeyENTER != null)
             OnKeyENTER();
     }

@@ -66,8 +66,8 @@ public class DynamicScene : ChangeListener
     }
 
     /// <summary>
-    /// Carries out commands separated by ';': Show:Name and Hide:Name on the scene's children. An
-    /// empty action carries out the scene's own Action.
+    /// Carries out commands separated by ';': Show:Name and Hide:Name on the scene's children, and
+    /// Close, which closes the scene now. An empty action carries out the scene's own Action.
     /// </summary>
     public void ActionProcessing(string action)
     {
@@ -76,6 +76,11 @@ public class DynamicScene : ChangeListener
 
         foreach (string command in action.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
         {
+            if (command == "Close")
+            {
+                DestroyImmediate();
+                return;
+            }
             string[] parts = command.Split(':');
             ChangeListener target = parts.Length == 2 ? GetSprite(parts[1]) : null;
             if (target == null && parts.Length == 2)

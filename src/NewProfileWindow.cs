@@ -43,6 +43,7 @@ public class NewProfileWindow : Window
                 else if (e.keyCode == KeyCode.Escape)
                 {
                     OnCancelPress();
+                    return;
                 }
 
                 // Если не выполняется выше описанное, то будем проверять введенную букву

@@ -95,6 +95,12 @@ public class LevelEndTests : GameTest
         Assert.Equal(new Vector3(512f, 440f, -21f), ship.Position);
         Assert.Contains(Text(916) + Text(50026), Texts(wnd));
         Assert.Contains("ShipProgress=\"8\"", ProfilesFile);
+        Assert.False(mScene.Enabled);
+
+        Click(wnd.GetButton("OkButton"));
+
+        Assert.True(wnd == null);
+        Assert.True(mScene.Enabled);
     }
 
     [Fact]
@@ -122,6 +128,9 @@ public class LevelEndTests : GameTest
         Assert.Equal(1f, ship.DrawAlpha);
         Assert.Equal(new Vector3(512f, 450f, -21f), ship.Position);
         Assert.Contains(Text(50004) + Text(50043), Texts(wnd));
+        Click(wnd.GetButton("OkButton"));
+        Assert.True(wnd == null);
+        Assert.True(mScene.Enabled);
         Current(1, 5);
         Assert.DoesNotContain(Texts(LevelEndM3Window.Create(mScene, DynamicScene.CrossSceneEffect.None)), t => t.StartsWith(Text(50004)));
     }

@@ -106,6 +106,7 @@ public class ProfileWindowsTests : GameTest
 
         Assert.True(wnd == null);
         Assert.Equal(string.Empty, wnd.GetValue());
+        Assert.DoesNotContain("Exception", Log);
     }
 
     [Fact]
