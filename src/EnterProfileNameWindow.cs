@@ -45,7 +45,7 @@ public class EnterProfileNameWindow : Window
 						mValue += "|";
 					}
 				}
-				else if (e.character != 0 && mStopEnter == false)
+				else if (!Char.IsControl(e.character) && mStopEnter == false)
 				{
 					try
 					{
@@ -56,7 +56,7 @@ public class EnterProfileNameWindow : Window
 						mValue = String.Empty;
 					}
 	
-					// Any key with a character is appended, then the caret is put back after it.
+					// Any key with a printable character is appended, then the caret is put back after it.
 					mValue += Convert.ToChar(e.character);
 					mValue += "|";
 				}
@@ -136,9 +136,11 @@ public class EnterProfileNameWindow : Window
 			mValue = mValue.Substring(0, mValue.Length - 1);
 
 		// A rejected name opens the wrong-profile window and keeps this one open with the caret
-		// removed.
+		// put back.
 		if (!WrongProfileWindow.CheckProfiles(mValue))
 		{
+			if (!mValue.EndsWith("|"))
+				mValue += "|";
 			wrong = WrongProfileWindow.CreateWPW(this, mValue, DynamicScene.CrossSceneEffect.Dark);
 		}
 		else

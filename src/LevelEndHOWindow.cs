@@ -8,7 +8,7 @@ public class LevelEndHOWindow : Window
     private List<TextLabel> TextObj;
     private List<TextLabel> TextPart;
     /// <summary>
-    /// Eighteen part names, indexed by ShipProgress / 2.
+    /// Eighteen part names, indexed by Chapter: the ship shown is Part Chapter + 1.
     /// </summary>
     private string[] nameParts = new string[18];
 
@@ -61,9 +61,9 @@ public class LevelEndHOWindow : Window
                 if (mark != null)
                     mark.DestroyImmediate();
         }
-        // The part is shown only when progress has not passed this chapter's mark; e.g. Chapter 2
-        // allows ShipProgress up to 7.
-        if (GameRoot.Profiles.Current.ShipProgress - 1 <= GameRoot.Profiles.Current.Chapter * 2 + 2)
+        // The part is shown only when a chapter has begun and progress has not passed its mark;
+        // e.g. Chapter 2 allows ShipProgress up to 7.
+        if (GameRoot.Profiles.Current.Chapter >= 0 && GameRoot.Profiles.Current.ShipProgress - 1 <= GameRoot.Profiles.Current.Chapter * 2 + 2)
         {
             levEndHOWnd.TextObj = GameRoot.Texts.SplitString(levEndHOWnd, 512f, 560, 500, 200, 7, textLng, TextAlignment.Center);
             // The ship sprite is created on a zero-delay timer attached to GameRoot, so it runs
@@ -89,10 +89,10 @@ public class LevelEndHOWindow : Window
                          };
             // Parts below index 4 use text 916 as the prefix, the rest use 914.
             if (GameRoot.Profiles.Current.ShipProgress / 2 < 4)
-                levEndHOWnd.TextPart = GameRoot.Texts.SplitString(levEndHOWnd, 512f, 300, 450, 200, 7, GameRoot.Texts.GetString(916) + levEndHOWnd.nameParts[GameRoot.Profiles.Current.ShipProgress / 2], TextAlignment.Center);
+                levEndHOWnd.TextPart = GameRoot.Texts.SplitString(levEndHOWnd, 512f, 300, 450, 200, 7, GameRoot.Texts.GetString(916) + levEndHOWnd.nameParts[GameRoot.Profiles.Current.Chapter], TextAlignment.Center);
 
             else
-                levEndHOWnd.TextPart = GameRoot.Texts.SplitString(levEndHOWnd, 512f, 300, 450, 200, 7, GameRoot.Texts.GetString(914) + levEndHOWnd.nameParts[GameRoot.Profiles.Current.ShipProgress / 2], TextAlignment.Center);
+                levEndHOWnd.TextPart = GameRoot.Texts.SplitString(levEndHOWnd, 512f, 300, 450, 200, 7, GameRoot.Texts.GetString(914) + levEndHOWnd.nameParts[GameRoot.Profiles.Current.Chapter], TextAlignment.Center);
 
             // Progress is set to Chapter * 2 + 2 and saved, so reopening the window for the same
             // chapter skips the part text.

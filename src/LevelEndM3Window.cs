@@ -53,8 +53,8 @@ public class LevelEndM3Window : Window
         // Hidden at once so it can be laid out before Show fades it in.
         levEndM3Wnd.Hide(0f);
         // Uses Chapter * 2 as the limit, two lower than the hidden-object window; e.g. Chapter 3
-        // allows ShipProgress up to 7.
-        if (GameRoot.Profiles.Current.ShipProgress - 1 <= GameRoot.Profiles.Current.Chapter * 2)
+        // allows ShipProgress up to 7; ShipProgress 0 has earned no part.
+        if (GameRoot.Profiles.Current.ShipProgress > 0 && GameRoot.Profiles.Current.ShipProgress - 1 <= GameRoot.Profiles.Current.Chapter * 2)
         {
             levEndM3Wnd.TextObj = GameRoot.Texts.SplitString(levEndM3Wnd, 512f, 560, 500, 200, 8, GameRoot.Texts.GetString(50003), TextAlignment.Center);
             // (ShipProgress + 1) / 2 - 1 rounds odd values up: ShipProgress 5 gives index 2, the
@@ -72,13 +72,15 @@ public class LevelEndM3Window : Window
                          for (Int32 i = 1; i < 19; i++)
                          {
                              // Only one index can match, so at most one sprite is created; when
-                             // none matches, spriteShip stays unset.
+                             // none matches, spriteShip stays unset and no ship is shown.
                              if (i == (GameRoot.Profiles.Current.ShipProgress + 1) / 2)
                              {
                                  levEndM3Wnd.spriteShip = Sprite.Create(levEndM3Wnd.gameObject, "levelendM3end", "PartM3" + ((GameRoot.Profiles.Current.ShipProgress + 1) / 2).ToString());
                                  levEndM3Wnd.spriteShip.Hide(0f);
                              }
                          }
+                         if (levEndM3Wnd.spriteShip == null)
+                             return;
                          levEndM3Wnd.spriteShip.Show(1.5f);
                          levEndM3Wnd.spriteShip.Depth = -21f;
                          levEndM3Wnd.spriteShip.Scale = new Vector3(1.2f, 1.2f, 1f);

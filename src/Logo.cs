@@ -62,7 +62,7 @@ public class Logo : MonoBehaviour
             return;
         }
         List<string> list = new List<string>();
-        using (FileStream stream = new FileStream(file, FileMode.Open))
+        using (FileStream stream = new FileStream(file, FileMode.Open, FileAccess.Read))
         {
             using (StreamReader reader = new StreamReader(stream))
             {
@@ -89,7 +89,7 @@ public class Logo : MonoBehaviour
                 // The size is a placeholder; LoadImage resizes the texture to the image it
                 // decodes.
                 Texture2D texture = new Texture2D(1024, 768);
-                using (FileStream stream = File.Open(f, FileMode.Open))
+                using (FileStream stream = File.Open(f, FileMode.Open, FileAccess.Read))
                 {
                     using (BinaryReader reader = new BinaryReader(stream))
                     {

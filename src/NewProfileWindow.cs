@@ -47,7 +47,7 @@ public class NewProfileWindow : Window
                 }
 
                 // Если не выполняется выше описанное, то будем проверять введенную букву
-                else if (e.character != 0 && !mStopEnter)
+                else if (!Char.IsControl(e.character) && !mStopEnter)
                 {
                     try { mValue = mValue.Substring(0, mValue.IndexOf("|")); }
                     catch(Exception) { mValue = String.Empty; }

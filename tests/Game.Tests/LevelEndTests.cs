@@ -114,6 +114,15 @@ public class LevelEndTests : GameTest
 
         Assert.DoesNotContain(texts, t => t.StartsWith(Text(914)) || t.StartsWith(Text(916)));
         Assert.Equal(9, profile.ShipProgress);
+
+        // The part shown is Chapter + 1 whatever the progress, the last one included.
+        Current(17, 36);
+        Assert.Contains(Text(914) + Text(50040), Texts(LevelEndHOWindow.Create(mScene, "Harbour", DynamicScene.CrossSceneEffect.None)));
+        Frames(1);
+        Current(-1, 0);
+        Assert.DoesNotContain(Texts(LevelEndHOWindow.Create(mScene, "Harbour", DynamicScene.CrossSceneEffect.None)), t => t.StartsWith(Text(916)));
+        Frames(2);
+        Assert.DoesNotContain("Exception", Log);
     }
 
     [Fact]
@@ -133,5 +142,9 @@ public class LevelEndTests : GameTest
         Assert.True(mScene.Enabled);
         Current(1, 5);
         Assert.DoesNotContain(Texts(LevelEndM3Window.Create(mScene, DynamicScene.CrossSceneEffect.None)), t => t.StartsWith(Text(50004)));
+        Current(0, 0);
+        Assert.DoesNotContain(Texts(LevelEndM3Window.Create(mScene, DynamicScene.CrossSceneEffect.None)), t => t.StartsWith(Text(50004)));
+        Frames(2);
+        Assert.DoesNotContain("Exception", Log);
     }
 }

@@ -11,7 +11,7 @@ public class ProfileWindowsTests : GameTest
         Frames(40);
         Assert.False(wnd.GetButton("OkButton").Enabled);
 
-        Type("Annx");
+        Type("An\tnx");
         Press(KeyCode.Backspace);
         Type("a");
         Assert.Contains("Anna|", Texts(wnd));
@@ -52,6 +52,8 @@ public class ProfileWindowsTests : GameTest
         Assert.True(wrong == null);
         Assert.True(wnd.Enabled);
         Assert.Null(Object.FindObjectOfType<WrongProfileWindow>());
+        Type("s");
+        Assert.Contains("Annas|", Texts(wnd));
     }
 
     [Fact]
@@ -72,7 +74,7 @@ public class ProfileWindowsTests : GameTest
         Frames(2);
         Assert.False(menu.Enabled);
 
-        Type("Bol");
+        Type("Bo\tl");
         Press(KeyCode.Backspace);
         Type("b");
         Assert.Contains("Bob|", Texts(wnd));
