@@ -47,16 +47,16 @@ public class LevelEndWindow : Window
     private List<TextLabel> listNameText = new List<TextLabel>();
 
     // Список для полученных данных
-    private List<int> listint = new List<int>();
+    private List<int> listValue = new List<int>();
 
     private List<Ticker> listTicker = new List<Ticker>();
 
     // Список для количества данных
-    private List<int> listcount = new List<int>();
+    private List<int> listShownValue = new List<int>();
 
     private int CountsFields = 1;
 
-    private int YKoord = 650;
+    private int YCoord = 650;
 
     private String Element = String.Empty;
 
@@ -98,9 +98,7 @@ public class LevelEndWindow : Window
         {
             levEndWnd.Element = "Elements";
 
-            int b = GameRoot.Profiles.Current.Chapter % 3;
-
-            switch (b)
+            switch (GameRoot.Profiles.Current.Chapter % 3)
             {
                 case 0:
                     levEndWnd.Element += 1;
@@ -125,10 +123,10 @@ public class LevelEndWindow : Window
             levEndWnd.GetButton("OkButton").Enabled = false;
 
             levEndWnd.elemSprite = Sprite.Create(levEndWnd.gameObject, "levelend", levEndWnd.Element);
-            levEndWnd.YKoord -= 50;
+            levEndWnd.YCoord -= 50;
             if (levEndWnd.elemSprite != null)
             {
-                levEndWnd.elemSprite.Position = new Vector3(360, levEndWnd.YKoord, 0);
+                levEndWnd.elemSprite.Position = new Vector3(360, levEndWnd.YCoord, 0);
                 levEndWnd.elemSprite.Depth = levEndWnd.MaxDepth;
                 levEndWnd.elemSprite.Scale = new Vector3(0.9f, 0.9f, 1);
             }
@@ -168,15 +166,15 @@ public class LevelEndWindow : Window
 
             levEndWnd.listText.Add(levEndWnd.elemTextScore);
             levEndWnd.listNameText.Add(levEndWnd.elemText);
-            levEndWnd.listint.Add(Match3Scene.ElementsCount);
+            levEndWnd.listValue.Add(Match3Scene.ElementsCount);
             levEndWnd.listSprite.Add(levEndWnd.elemSprite);
         }
 
         if (Match3Scene.ComboCount > 0)
         {
             levEndWnd.combo1Sprite = Sprite.Create(levEndWnd.gameObject, "levelend", levEndWnd.Element);
-            levEndWnd.YKoord -= 50;
-            levEndWnd.combo1Sprite.Position = new Vector3(360, levEndWnd.YKoord, 0);
+            levEndWnd.YCoord -= 50;
+            levEndWnd.combo1Sprite.Position = new Vector3(360, levEndWnd.YCoord, 0);
             levEndWnd.combo1Sprite.Depth = levEndWnd.MaxDepth;
             levEndWnd.combo1Sprite.Scale = new Vector3(0.5f, 0.5f, 1);
             levEndWnd.combo2Sprite = Sprite.Create(levEndWnd.gameObject, "levelend", levEndWnd.Element);
@@ -220,7 +218,7 @@ public class LevelEndWindow : Window
 
             levEndWnd.listText.Add(levEndWnd.comboTextScore);
             levEndWnd.listNameText.Add(levEndWnd.comboText);
-            levEndWnd.listint.Add(Match3Scene.ComboCount);
+            levEndWnd.listValue.Add(Match3Scene.ComboCount);
             levEndWnd.listSprite.Add(levEndWnd.combo1Sprite);
         }
 
@@ -236,8 +234,8 @@ public class LevelEndWindow : Window
         if (Match3Scene.GoldCount > 0)
         {
             levEndWnd.goldSprite = Sprite.Create(levEndWnd.gameObject, "levelend", "Toogrik");
-            levEndWnd.YKoord -= 50;
-            levEndWnd.goldSprite.Position = new Vector3(360, levEndWnd.YKoord, 0);
+            levEndWnd.YCoord -= 50;
+            levEndWnd.goldSprite.Position = new Vector3(360, levEndWnd.YCoord, 0);
             levEndWnd.goldSprite.Depth = levEndWnd.MaxDepth;
 
             levEndWnd.goldText = TextLabel.Create(go, "default", Color.red);
@@ -264,15 +262,15 @@ public class LevelEndWindow : Window
 
             levEndWnd.listText.Add(levEndWnd.goldTextScore);
             levEndWnd.listNameText.Add(levEndWnd.goldText);
-            levEndWnd.listint.Add(Match3Scene.GoldCount);
+            levEndWnd.listValue.Add(Match3Scene.GoldCount);
             levEndWnd.listSprite.Add(levEndWnd.goldSprite);
         }
 
         if (Match3Scene.ArtefCount > 0)
         {
             levEndWnd.artefSprite = Sprite.Create(levEndWnd.gameObject, "levelend", "Artef");
-            levEndWnd.YKoord -= 50;
-            levEndWnd.artefSprite.Position = new Vector3(360, levEndWnd.YKoord, 0);
+            levEndWnd.YCoord -= 50;
+            levEndWnd.artefSprite.Position = new Vector3(360, levEndWnd.YCoord, 0);
             levEndWnd.artefSprite.Depth = levEndWnd.MaxDepth;
             levEndWnd.artefSprite.Scale = new Vector3(0.6f, 0.6f, 1);
 
@@ -300,15 +298,15 @@ public class LevelEndWindow : Window
 
             levEndWnd.listText.Add(levEndWnd.artefTextScore);
             levEndWnd.listNameText.Add(levEndWnd.artefText);
-            levEndWnd.listint.Add(Match3Scene.ArtefCount);
+            levEndWnd.listValue.Add(Match3Scene.ArtefCount);
             levEndWnd.listSprite.Add(levEndWnd.artefSprite);
         }
 
         if (Match3Scene.PuzzleCount >= 0)
         {
             levEndWnd.puzzleSprite = Sprite.Create(levEndWnd.gameObject, "levelend", "Pazzle");
-            levEndWnd.YKoord -= 50;
-            levEndWnd.puzzleSprite.Position = new Vector3(360, levEndWnd.YKoord, 0);
+            levEndWnd.YCoord -= 50;
+            levEndWnd.puzzleSprite.Position = new Vector3(360, levEndWnd.YCoord, 0);
             levEndWnd.puzzleSprite.Depth = levEndWnd.MaxDepth;
             levEndWnd.puzzleSprite.Scale = new Vector3(0.1f, 0.1f, 1);
 
@@ -336,13 +334,13 @@ public class LevelEndWindow : Window
 
             levEndWnd.listText.Add(levEndWnd.puzzleTextScore);
             levEndWnd.listNameText.Add(levEndWnd.puzzleText);
-            levEndWnd.listint.Add(Match3Scene.PuzzleCount);
+            levEndWnd.listValue.Add(Match3Scene.PuzzleCount);
             levEndWnd.listSprite.Add(levEndWnd.puzzleSprite);
         }
 
         levEndWnd.totalSprite = Sprite.Create(levEndWnd.gameObject, "levelend", "Moneti");
-        levEndWnd.YKoord -= 100;
-        levEndWnd.totalSprite.Position = new Vector3(360, levEndWnd.YKoord, 0);
+        levEndWnd.YCoord -= 100;
+        levEndWnd.totalSprite.Position = new Vector3(360, levEndWnd.YCoord, 0);
         levEndWnd.totalSprite.Depth = levEndWnd.MaxDepth;
         levEndWnd.totalSprite.Scale = new Vector3(levEndWnd.totalSprite.Scale.x * 1.3f, levEndWnd.totalSprite.Scale.y * 1.3f, 1);
 
@@ -368,14 +366,14 @@ public class LevelEndWindow : Window
 
         levEndWnd.listText.Add(levEndWnd.totalTextScore);
         levEndWnd.listNameText.Add(levEndWnd.totalText);
-        levEndWnd.listint.Add(Match3Scene.TotalCount);
+        levEndWnd.listValue.Add(Match3Scene.TotalCount);
         levEndWnd.listSprite.Add(levEndWnd.totalSprite);
 
         if (Match3Scene.AwardCount > 0)
         {
             levEndWnd.awardSprite = Sprite.Create(levEndWnd.gameObject, "levelend", "Award");
-            levEndWnd.YKoord -= 50;
-            levEndWnd.awardSprite.Position = new Vector3(360, levEndWnd.YKoord, 0);
+            levEndWnd.YCoord -= 50;
+            levEndWnd.awardSprite.Position = new Vector3(360, levEndWnd.YCoord, 0);
             levEndWnd.awardSprite.Depth = levEndWnd.MaxDepth;
             levEndWnd.awardSprite.Scale = new Vector3(0.3f, 0.3f, 1);
 
@@ -403,13 +401,13 @@ public class LevelEndWindow : Window
 
             levEndWnd.listText.Add(levEndWnd.awardTextScore);
             levEndWnd.listNameText.Add(levEndWnd.awardText);
-            levEndWnd.listint.Add(Match3Scene.AwardCount);
+            levEndWnd.listValue.Add(Match3Scene.AwardCount);
             levEndWnd.listSprite.Add(levEndWnd.awardSprite);
         }
         
         levEndWnd.Picture.Position = new Vector3(512, 440, 1);
 
-        levEndWnd.YKoord -= 100;
+        levEndWnd.YCoord -= 100;
 
         levEndWnd.GetButton("OkButton").Position = new Vector3(520, 167, 1);
         
@@ -427,24 +425,22 @@ public class LevelEndWindow : Window
         
         for (Int32 i = 0; i < levEndWnd.listText.Count; i++)
         {            
-            levEndWnd.listcount.Add(0);
+            levEndWnd.listShownValue.Add(0);
         }
 
         // Настроим позицию текста 
-        int yKaord = 450 / (levEndWnd.CountsFields + 1);
+        int rowHeight = 450 / (levEndWnd.CountsFields + 1);
 
         for (Int32 i = 0; i < levEndWnd.CountsFields; i++)
         {
             TextLabel text = levEndWnd.listText[i];
 
-            float yText = 650;           
+            int numb = levEndWnd.listValue[i];
 
-            int numb = levEndWnd.listint[i];
+            text.Position = new Vector3(650 - (numb.ToString().Length * 7.5f), 650 - (rowHeight * (i + 1)), 1);
+            levEndWnd.listNameText[i].Position = new Vector3(420, 650 - (rowHeight * (i + 1)), 1);
 
-            text.Position = new Vector3(yText - (numb.ToString().Length * 7.5f), 650 - (yKaord * (i + 1)), 1);
-            levEndWnd.listNameText[i].Position = new Vector3(420, 650 - (yKaord * (i + 1)), 1);
-
-            levEndWnd.listSprite[i].Position = new Vector3(370, (650 - (yKaord * (i + 1)) - 10), 1);            
+            levEndWnd.listSprite[i].Position = new Vector3(370, (650 - (rowHeight * (i + 1)) - 10), 1);            
         }
 
         if (Match3Scene.ComboCount > 0)
@@ -464,77 +460,65 @@ public class LevelEndWindow : Window
 
     private float skipTime = 0;
     private float skipAddTime = 0;
-    private int currentInt = 0;
+    private int currentRow = 0;
 
-    private int AddListCount(int count, int pow)
+    private int AddListCount(int count, int target)
     {
-        int count2 = count;
-        if (pow - count <= 10)
+        if (target - count <= 10)
         {
-            count2 += 1;
-            return count2;
+            return count + 1;
         }
 
-        if (pow - count <= 100 && pow - count > 10)
+        if (target - count <= 100 && target - count > 10)
         {
-            count2 += 10;
-            return count2;
+            return count + 10;
         }
 
-        if (pow - count <= 1000 && pow - count > 100)
+        if (target - count <= 1000 && target - count > 100)
         {
-            count2 += 100;
-            return count2;
+            return count + 100;
         }
 
-        if (pow - count <= 10000 && pow - count > 1000)
+        if (target - count <= 10000 && target - count > 1000)
         {
-            count2 += 1000;
-            return count2;
+            return count + 1000;
         }
 
-        if (pow - count <= 100000 && pow - count > 10000)
+        if (target - count <= 100000 && target - count > 10000)
         {
-            count2 += 10000;
-            return count2;
+            return count + 10000;
         }
 
-        if (pow - count <= 1000000 && pow - count > 100000)
+        if (target - count <= 1000000 && target - count > 100000)
         {
-            count2 += 100000;
-            return count2;
+            return count + 100000;
         }
 
-        if (pow - count <= 10000000 && pow - count > 1000000)
+        if (target - count <= 10000000 && target - count > 1000000)
         {
-            count2 += 1000000;
-            return count2;
+            return count + 1000000;
         }
 
-        count2 += 1;
-
-        return count2;
+        return count + 1;
     }
-
-    private static VoidDelegateVoid hh;
 
     private void Update()
     {
         if (skipTime >= 0.2f)
         {
-            for (int i = 0; i < listcount.Count; i++)
+            for (int i = 0; i < listShownValue.Count; i++)
             {
-                if (currentInt == i && listcount[i] <= listint[i])
+                if (currentRow == i && listShownValue[i] <= listValue[i])
                 {
-                    listText[i].Text = listcount[i].ToString();
+                    listText[i].Text = listShownValue[i].ToString();
 
-                    if (listcount[i] == listint[i])
+                    if (listShownValue[i] == listValue[i])
                     {
-                        currentInt += 1;
+                        currentRow += 1;
 
-                        GameRoot.SoundSystem.PlaySound("statistic" + currentInt);
+                        GameRoot.SoundSystem.PlaySound("statistic" + currentRow);
 
-                        if (currentInt == listcount.Count)
+                        if (currentRow == listShownValue.Count)
                         {
                             GetButton("OkButton").Visible = true;
                             GetButton("OkButton").Enabled = true;
@@ -545,7 +529,7 @@ public class LevelEndWindow : Window
                         skipAddTime += Time.deltaTime;
                         if (skipAddTime > 0.015f)
                         {
-                            listcount[i] = AddListCount(listcount[i], listint[i]);
+                            listShownValue[i] = AddListCount(listShownValue[i], listValue[i]);
                             skipAddTime = 0;
                         }
 
