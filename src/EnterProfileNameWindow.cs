@@ -57,7 +57,7 @@ public class EnterProfileNameWindow : Window
 					}
 	
 					// Any key with a printable character is appended, then the caret is put back after it.
-					mValue += Convert.ToChar(e.character);
+					mValue += e.character;
 					mValue += "|";
 				}
 				break;

@@ -52,8 +52,7 @@ public class LevelEndHOWindow : Window
         // 2 is destroyed, e.g. ShipProgress 6 keeps Part3.
         for (Int32 i = 1; i < 19; i++)
         {
-            Sprite mark;
-            mark = levEndHOWnd.GetSprite("Part" + i.ToString());
+            Sprite mark = levEndHOWnd.GetSprite("Part" + i.ToString());
             mark.Visible = false;
             mark.Depth = 12.0f;
             // The null check comes after mark has been used, so it only guards the destroy call.

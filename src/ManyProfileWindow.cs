@@ -36,7 +36,7 @@ public class ManyProfileWindow : Window
         wnd.Depth = wnd.MaxDepth - 10;
         wnd.tLabel = TextLabel.Create(go, "default", Color.red);
         wnd.tLabel.Depth = GameRoot.WindowLeyer;
-        wnd.tLabel.Position = new Vector3(124 + -248, 50, 0);
+        wnd.tLabel.Position = new Vector3(-124, 50, 0);
         wnd.tLabel.TextSize = 7;
         wnd.tLabel.MainColor = Tools.Color(153, 31, 12, 255);
 

@@ -51,7 +51,7 @@ public class NewProfileWindow : Window
                 {
                     try { mValue = mValue.Substring(0, mValue.IndexOf("|")); }
                     catch(Exception) { mValue = String.Empty; }
-                    mValue += Convert.ToChar((int)e.character);
+                    mValue += e.character;
                     mValue += '|';
                 }
                 break;

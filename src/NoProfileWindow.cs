@@ -31,7 +31,7 @@ public class NoProfileWindow : Window
         wnd.Depth = wnd.MaxDepth - 10;
         wnd.tLabel = TextLabel.Create(go, "default", Color.red);
         wnd.tLabel.Depth = GameRoot.WindowLeyer; 
-        wnd.tLabel.Position = new Vector3(124 + -248, 50, 0);
+        wnd.tLabel.Position = new Vector3(-124, 50, 0);
         wnd.tLabel.TextSize = 7;
         wnd.tLabel.MainColor = Tools.Color(153, 31, 12, 255);
 

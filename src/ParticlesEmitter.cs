@@ -448,6 +448,6 @@ public class ParticlesEmitter : ChangeListener
 	public static void  CreateForEditor()
 	{
         GameObject inst = new GameObject("SGParticlesEmitter");
-        ParticlesEmitter emitter = inst.AddComponent<ParticlesEmitter>();
+        inst.AddComponent<ParticlesEmitter>();
 	}
 }

@@ -14,7 +14,6 @@ public class ScrolledPocket : Window
 
     public override bool Parse(XmlNode node)
     {
-        bool result = base.Parse(node);
-        return result;
+        return base.Parse(node);
     }
 }
