@@ -93,8 +93,8 @@ public class LevelEndHOWindow : Window
             else
                 levEndHOWnd.TextPart = GameRoot.Texts.SplitString(levEndHOWnd, 512f, 300, 450, 200, 7, GameRoot.Texts.GetString(914) + levEndHOWnd.nameParts[GameRoot.Profiles.Current.Chapter], TextAlignment.Center);
 
-            // Progress is set to Chapter * 2 + 2 and saved, so reopening the window for the same
-            // chapter skips the part text.
+            // Progress is set to Chapter * 2 + 2 and saved; reopening the window for the same
+            // chapter still passes the check above and shows the part text again.
             GameRoot.Profiles.Current.ShipProgress = GameRoot.Profiles.Current.Chapter * 2 + 2;
             GameRoot.Profiles.Save();
         }
